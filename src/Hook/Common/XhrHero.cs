@@ -39,7 +39,9 @@ namespace Capture.Hook.Common
 
                 byte[] read_datas = new byte[mmf_length];
                 mmf.Read(ref read_datas, 0, mmf_length);//读结构
+                DrawInfo last = drawInfo;
                 drawInfo = ShareMemery.DeserializeObject(read_datas) as DrawInfo;
+                if (last != null) { foreach (var itm in last.Elements) { if (itm.image != null) { itm.image.Dispose(); } itm.text.ForEach(t => t.font.Dispose()); } }
                 foreach (var itm in drawInfo.Elements)
                 {
                     itm.imageData = GetByteImage(itm.image);
