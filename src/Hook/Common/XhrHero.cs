@@ -71,7 +71,7 @@ namespace Capture.Hook.Common
                     bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
                     byteArray = new byte[ms.Length];
                     ms.Position = 0;
-                    ms.Read(byteArray, 0, Convert.ToInt32(byteArray.Length));
+                    ms.Read(byteArray, 0, byteArray.Length);
                     bmp.Dispose();
                 }
             }
